@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -34,14 +35,14 @@ namespace SpriteSheetManager
             }
             if( !Directory.Exists(outputDir ) )
             {
-                // A missing output directory is created, but the call still returns false, so
-                // nothing is cut on this run.
+                // A missing output directory is created.
                 Directory.CreateDirectory(outputDir);
-                return false;
             }
 
             //start with search now
             Bitmap img_input = new Bitmap( Bitmap.FromFile(spritePath) );
+            // The frames already cut; their pixels start no other frame.
+            List<Rectangle> found = new List<Rectangle>();
             // Scans the sheet row by row, left to right, for the first pixel that is not treated
             // as transparent.
             for (int top = 0; top < img_input.Height; top++)
@@ -49,31 +50,29 @@ namespace SpriteSheetManager
                 for (int left = 0; left < img_input.Width; left++)
                 {
                     Color cur = img_input.GetPixel(left, top);
-                    if (!Functions.isColorTransparent(cur))
+                    if (!Functions.isColorTransparent(cur) && !found.Exists(r => r.Contains(left, top)))
                     {
                         #region pixel realizes a frame start
-                        // The rectangle is measured over the whole sheet from its top-left colored
-                        // pixel, with no transparent gap tolerated inside a frame.
-                        Rectangle rFound = Functions.getRectangleAround(img_input,0);
+                        // The rectangle is measured from this pixel, with no transparent gap
+                        // tolerated inside a frame.
+                        Rectangle rFound = Functions.getRectangleAround(img_input,0,new Point(left,top));
                         if( rFound.Width < 1 || rFound.Height < 1 )
                             continue;
 
-                        // Skips the columns covered by the found frame so its own pixels do not
-                        // start another frame.
-                        left += rFound.Width;
+                        found.Add(rFound);
 
                         //write out resulting image
                         Bitmap imgRet = new Bitmap(rFound.Width, rFound.Height);
                         Graphics g = Graphics.FromImage(imgRet);
                         g.Clear(Color.Transparent);
-                        // Copies the region at the sheet's origin, sized to the found rectangle,
+                        // Copies the found rectangle
                         // onto a transparent canvas.
                         g.DrawImage(img_input,
                                     new Rectangle(0,0,rFound.Width,rFound.Height),
-                                    new Rectangle(0,0,rFound.Width,rFound.Height),
+                                    rFound,
                                     GraphicsUnit.Pixel
                         );
-                        imgRet.Save(Path.Combine(outputDir,"1.png"));
+                        imgRet.Save(Path.Combine(outputDir,found.Count+".png"));
                         // Only one frame is taken per row, as the header comment describes.
                         break;
                         #endregion

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
@@ -36,47 +37,49 @@ namespace SpriteSheetManager.shared
         compared to getMinimalBoundingBox, this one commands a few more internal checks: occurrence check.
         skipping a certain amount of transparent pixels is allowed.
         */
-        public static Rectangle getRectangleAround(Bitmap b,int maxTransparentSpaceInPixels = 0)
+        public static Rectangle getRectangleAround(Bitmap b,int maxTransparentSpaceInPixels = 0, Nullable<Point> start = null)
         {
             Rectangle rRet = new Rectangle();
 
-            // The counter carries over between rows, so a gap at the end of one row and the start
-            // of the next add up.
-            int tpxCount = 0;
-            Point pSearchStart = Functions.getMinXY(b);//searching zero is not smart, as bad coded sprites likely will have some extra pixels one at top left
-            // These stay int.MinValue if no transparent run longer than the allowed gap is found.
-            int mydx = int.MinValue, mydy = int.MinValue;
+            Point pSearchStart = start ?? Functions.getMinXY(b);//searching zero is not smart, as bad coded sprites likely will have some extra pixels one at top left
+            // Last column and row of the rectangle, which starts as the start pixel alone.
+            int mydx = pSearchStart.X, mydy = pSearchStart.Y;
+            rRet.X = pSearchStart.X;
+            rRet.Y = pSearchStart.Y;
+            // A visible pixel this far outside the rectangle, or nearer, is part of the frame.
+            int reach = maxTransparentSpaceInPixels + 1;
+            bool grown;
 
             #region search ended, compute x
-            for (int j = pSearchStart.Y; j < b.Height; j++)
+            scan:
+            grown = false;
+            for (int j = Math.Max(0, rRet.Y - reach); j < b.Height && j <= mydy + reach; j++)
             {
-                for (int i = pSearchStart.X; i < b.Width; i++)
+                for (int i = Math.Max(0, rRet.X - reach); i < b.Width && i <= mydx + reach; i++)
                 {
 
                     Color c = b.GetPixel(i, j);
-                    if (Functions.isColorTransparent(c))
+                    if (!Functions.isColorTransparent(c))
                     {
-                        tpxCount++;
-                        // Every transparent run longer than the allowed gap pushes the right and
-                        // bottom edges out to its position.
-                        if (tpxCount > maxTransparentSpaceInPixels)//found transparent space, end of any actual color possibly reached there
+                        if (i < rRet.X || i > mydx || j < rRet.Y || j > mydy)//visible pixel near the rectangle, outside it
                         {
                             if (i > mydx) mydx = i;
                             if (j > mydy) mydy = j;
-                            tpxCount = 0;
+                            if (i < rRet.X) rRet.X = i;
+                            if (j < rRet.Y) rRet.Y = j;
+                            grown = true;
                         }
                     }
                 }
             }
+            // A grown rectangle may reach pixels that this pass went by.
+            if (grown) goto scan;
             #endregion
 
             //compose result
-            rRet.X = pSearchStart.X;
-            rRet.Y = pSearchStart.Y;
-            // The width and height are distances from the start point to the farthest edges,
-            // without adding one.
-            rRet.Width = mydx-rRet.X;
-            rRet.Height = mydy-rRet.Y;
+            // The width and height count both edge pixels.
+            rRet.Width = mydx-rRet.X+1;
+            rRet.Height = mydy-rRet.Y+1;
 
             return rRet;
         }
