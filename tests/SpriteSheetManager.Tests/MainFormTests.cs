@@ -34,25 +34,26 @@ namespace SpriteSheetManager.Tests
             string frames = Path.Combine(dir, "in");
             Directory.CreateDirectory(frames);
             TestImages.writeFrames(frames);
-            MainForm form = new MainForm();
-            form.Show();
-            form.framesFolder.Text = frames;
-            form.spriteSheet.Text = Path.Combine(dir, "sheet.png");
-            form.alphaLowBound.Value = 20;
-            form.animationJson.Text = Path.Combine(dir, "animation");
-            form.framesToSheet.PerformClick();
-            Assert.Contains("\"framesTotal\":3", File.ReadAllText(Path.Combine(dir, "animation.json")));
-
-            form.framesFolder.Text = Path.Combine(dir, "out");
-            form.sheetToFrames.PerformClick();
-            Assert.Equal(3, Directory.GetFiles(form.framesFolder.Text).Length);
-
-            Assert.Equal(2, TestImages.answeringMessageBoxes(() =>
+            using (MainForm form = new MainForm())
             {
-                form.framesToSheetHelp.PerformClick();
-                form.sheetToFramesHelp.PerformClick();
-            }).Count);
-            form.Close();
+                form.Show();
+                form.framesFolder.Text = frames;
+                form.spriteSheet.Text = Path.Combine(dir, "sheet.png");
+                form.alphaLowBound.Value = 20;
+                form.animationJson.Text = Path.Combine(dir, "animation");
+                form.framesToSheet.PerformClick();
+                Assert.Contains("\"framesTotal\":3", File.ReadAllText(Path.Combine(dir, "animation.json")));
+
+                form.framesFolder.Text = Path.Combine(dir, "out");
+                form.sheetToFrames.PerformClick();
+                Assert.Equal(3, Directory.GetFiles(form.framesFolder.Text).Length);
+
+                Assert.Equal(2, TestImages.answeringMessageBoxes(() =>
+                {
+                    form.framesToSheetHelp.PerformClick();
+                    form.sheetToFramesHelp.PerformClick();
+                }).Count);
+            }
         }
     }
 }
