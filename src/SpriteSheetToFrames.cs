@@ -65,8 +65,7 @@ namespace SpriteSheetManager
                         Bitmap imgRet = new Bitmap(rFound.Width, rFound.Height);
                         Graphics g = Graphics.FromImage(imgRet);
                         g.Clear(Color.Transparent);
-                        // Copies the found rectangle
-                        // onto a transparent canvas.
+                        // Copies the found rectangle onto a transparent canvas.
                         g.DrawImage(img_input,
                                     new Rectangle(0,0,rFound.Width,rFound.Height),
                                     rFound,
