@@ -40,7 +40,10 @@ namespace SpriteSheetManager
             }
 
             //start with search now
-            Bitmap img_input = new Bitmap( Bitmap.FromFile(spritePath) );
+            // The loaded file is copied and released, so the file is not kept locked.
+            Image img_file = Bitmap.FromFile(spritePath);
+            Bitmap img_input = new Bitmap( img_file );
+            img_file.Dispose();
             // The frames already cut; their pixels start no other frame.
             List<Rectangle> found = new List<Rectangle>();
             // Scans the sheet row by row, left to right, for the first pixel that is not treated
@@ -72,12 +75,15 @@ namespace SpriteSheetManager
                                     GraphicsUnit.Pixel
                         );
                         imgRet.Save(Path.Combine(outputDir,found.Count+".png"));
+                        g.Dispose();
+                        imgRet.Dispose();
                         // Only one frame is taken per row, as the header comment describes.
                         break;
                         #endregion
                     }
                 }
             }
+            img_input.Dispose();
             return true;
         }
         

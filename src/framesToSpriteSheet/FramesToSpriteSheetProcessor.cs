@@ -75,6 +75,7 @@ namespace SpriteSheetManager.framesToSpriteSheet
                 }
             }
             g.Flush();
+            g.Dispose();
             img.Save(spriteSheetName);
             img.Dispose();
             GC.Collect();

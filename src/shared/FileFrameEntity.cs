@@ -13,7 +13,8 @@ namespace SpriteSheetManager.shared
         public Rectangle boundingBox;
         public FileFrameEntity(string path)
         {
-            imgBimap = new Bitmap(Bitmap.FromFile(path));
+            using (Image file = Bitmap.FromFile(path))
+                imgBimap = new Bitmap(file);
         }
         /*
          a pixel is visible when its alpha is above the bound. returns false when no pixel is visible.

@@ -38,7 +38,9 @@ namespace SpriteSheetManager.shared
                 Functions.printNoSuchFileDir(referencePointImagePath);
                 return null;
             }
-            Bitmap reference = new Bitmap(Bitmap.FromFile(referencePointImagePath));
+            Bitmap reference;
+            using (Image file = Bitmap.FromFile(referencePointImagePath))
+                reference = new Bitmap(file);
             for (int j = 0; j < reference.Height; j++)
             {
                 for (int i = 0; i < reference.Width; i++)
