@@ -44,7 +44,7 @@ namespace SpriteSheetManager
             Image img_file = Bitmap.FromFile(spritePath);
             Bitmap img_input = new Bitmap( img_file );
             img_file.Dispose();
-            // The frames already cut; their pixels start no other frame.
+            // The frames already cut.
             List<Rectangle> found = new List<Rectangle>();
             // Scans the sheet row by row, left to right, for the first pixel that is not treated
             // as transparent.
@@ -56,19 +56,22 @@ namespace SpriteSheetManager
                     if (!Functions.isColorTransparent(cur) && !found.Exists(r => r.Contains(left, top)))
                     {
                         #region pixel realizes a frame start
-                        // The rectangle is measured from this pixel, with no transparent gap
-                        // tolerated inside a frame.
+                        // The rectangle is measured around this colored
+                        // pixel, with no transparent gap tolerated inside a frame.
                         Rectangle rFound = Functions.getRectangleAround(img_input,0,new Point(left,top));
                         if( rFound.Width < 1 || rFound.Height < 1 )
                             continue;
 
+                        // Keeps the found frame so its own pixels do not
+                        // start another frame.
                         found.Add(rFound);
 
                         //write out resulting image
                         Bitmap imgRet = new Bitmap(rFound.Width, rFound.Height);
                         Graphics g = Graphics.FromImage(imgRet);
                         g.Clear(Color.Transparent);
-                        // Copies the found rectangle onto a transparent canvas.
+                        // Copies the found rectangle, from its place on the sheet,
+                        // onto a transparent canvas.
                         g.DrawImage(img_input,
                                     new Rectangle(0,0,rFound.Width,rFound.Height),
                                     rFound,
