@@ -66,7 +66,7 @@ namespace SpriteSheetManager.framesToSpriteSheet
 
                 // Each frame gives the same shared rectangle, so every cell has the same size and
                 // the frames stay aligned to each other.
-                g.DrawImage(ffi.imgBimap, new Rectangle(posInArray.X * boundingBox.Width, posInArray.Y * boundingBox.Height, boundingBox.Width, boundingBox.Height), boundingBox, GraphicsUnit.Pixel);
+                g.DrawImage(ffi.imgBitmap, new Rectangle(posInArray.X * boundingBox.Width, posInArray.Y * boundingBox.Height, boundingBox.Width, boundingBox.Height), boundingBox, GraphicsUnit.Pixel);
                 posInArray.X++;
                 if (posInArray.X >= framesperLine)
                 {

@@ -8,13 +8,13 @@ namespace SpriteSheetManager.shared
     */
     class FileFrameEntity
     {
-        public Bitmap imgBimap;
+        public Bitmap imgBitmap;
         // X and Y are the first visible column and row, Right and Bottom the last ones.
         public Rectangle boundingBox;
         public FileFrameEntity(string path)
         {
             using (Image file = Bitmap.FromFile(path))
-                imgBimap = new Bitmap(file);
+                imgBitmap = new Bitmap(file);
         }
         /*
          a pixel is visible when its alpha is above the bound. returns false when no pixel is visible.
@@ -22,11 +22,11 @@ namespace SpriteSheetManager.shared
         public bool calculateMinimalBoundingBox(int alphaSensitivityLowBound, bool showMessageOnFailure)
         {
             int minX = int.MaxValue, minY = int.MaxValue, maxX = -1, maxY = -1;
-            for (int j = 0; j < imgBimap.Height; j++)
+            for (int j = 0; j < imgBitmap.Height; j++)
             {
-                for (int i = 0; i < imgBimap.Width; i++)
+                for (int i = 0; i < imgBitmap.Width; i++)
                 {
-                    if (imgBimap.GetPixel(i, j).A > alphaSensitivityLowBound)
+                    if (imgBitmap.GetPixel(i, j).A > alphaSensitivityLowBound)
                     {
                         if (i < minX) minX = i;
                         if (i > maxX) maxX = i;
