@@ -43,7 +43,7 @@ namespace SpriteSheetManager.shared
 
             Point pSearchStart = start ?? Functions.getMinXY(b);//searching zero is not smart, as bad coded sprites likely will have some extra pixels one at top left
             // Last column and row of the rectangle, which starts as the start pixel alone.
-            int mydx = pSearchStart.X, mydy = pSearchStart.Y;
+            int maxX = pSearchStart.X, maxY = pSearchStart.Y;
             rRet.X = pSearchStart.X;
             rRet.Y = pSearchStart.Y;
             // A visible pixel this far outside the rectangle, or nearer, is part of the frame.
@@ -53,18 +53,18 @@ namespace SpriteSheetManager.shared
             #region search ended, compute x
             scan:
             grown = false;
-            for (int j = Math.Max(0, rRet.Y - reach); j < b.Height && j <= mydy + reach; j++)
+            for (int j = Math.Max(0, rRet.Y - reach); j < b.Height && j <= maxY + reach; j++)
             {
-                for (int i = Math.Max(0, rRet.X - reach); i < b.Width && i <= mydx + reach; i++)
+                for (int i = Math.Max(0, rRet.X - reach); i < b.Width && i <= maxX + reach; i++)
                 {
 
                     Color c = b.GetPixel(i, j);
                     if (!Functions.isColorTransparent(c))
                     {
-                        if (i < rRet.X || i > mydx || j < rRet.Y || j > mydy)//visible pixel near the rectangle, outside it
+                        if (i < rRet.X || i > maxX || j < rRet.Y || j > maxY)//visible pixel near the rectangle, outside it
                         {
-                            if (i > mydx) mydx = i;
-                            if (j > mydy) mydy = j;
+                            if (i > maxX) maxX = i;
+                            if (j > maxY) maxY = j;
                             if (i < rRet.X) rRet.X = i;
                             if (j < rRet.Y) rRet.Y = j;
                             grown = true;
@@ -78,8 +78,8 @@ namespace SpriteSheetManager.shared
 
             //compose result
             // The width and height count both edge pixels.
-            rRet.Width = mydx-rRet.X+1;
-            rRet.Height = mydy-rRet.Y+1;
+            rRet.Width = maxX-rRet.X+1;
+            rRet.Height = maxY-rRet.Y+1;
 
             return rRet;
         }
